@@ -218,8 +218,8 @@ public class AimController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// One rocket shot along the crosshair ray. Part and vehicle tags receive 50 or a bare hit
-	/// message, and each hit schedules Abcd instead of spawning blood.
+	/// One rocket shot along the crosshair ray. Part and vehicle tags receive 50, head tags a bare
+	/// headShot, and each hit schedules Abcd instead of spawning blood.
 	/// </summary>
 	public void ShootFromBazoooka(){
 		Debug.Log("Dana");
@@ -252,13 +252,13 @@ public class AimController : MonoBehaviour {
 				hit.collider.gameObject.SendMessage("BazoookabulletHit", 50, SendMessageOptions.DontRequireReceiver);
 				InstantiateBazookaRocket(hit);
 			}else if(hit.collider && hit.collider.gameObject.tag=="TankParts"){
-				hit.collider.gameObject.SendMessage("BazoookabulletHit");	
+				hit.collider.gameObject.SendMessage("BazoookabulletHit", 50, SendMessageOptions.DontRequireReceiver);
 				InstantiateBazookaRocket(hit);
 			}else if(hit.collider && hit.collider.gameObject.tag=="Humvees"){
-				hit.collider.gameObject.SendMessage("BazoookabulletHit");
+				hit.collider.gameObject.SendMessage("BazoookabulletHit", 50, SendMessageOptions.DontRequireReceiver);
 				InstantiateBazookaRocket(hit);
 			} else if(hit.collider && hit.collider.gameObject.tag=="HumveeParts"){
-				hit.collider.gameObject.SendMessage("BazoookabulletHit");		
+				hit.collider.gameObject.SendMessage("BazoookabulletHit", 50, SendMessageOptions.DontRequireReceiver);
 				InstantiateBazookaRocket(hit);
 			}
 			

@@ -32,6 +32,10 @@ public class EnemyTypeEventHandler : MonoBehaviour {
 		ref_GameSceneController = GameObject.FindGameObjectWithTag ("GameController").GetComponent<GameSceneController> ();
 		missionNumber = ref_GameSceneController.selectedMission;
 		stageNumber = PlayerPrefs.GetInt ("stageNumb");
+		ref_enemyUI = GetComponent<UIEnemy> ();
+		ref_paratrooperUI = GetComponent<UIParatrooper> ();
+		ref_humveeUI = GetComponent<UIHumvee> ();
+		ref_tankUI = GetComponent<UITank> ();
 	}
 	public void SetEnemyModel(Enemy model)
 	{
@@ -119,24 +123,29 @@ public class EnemyTypeEventHandler : MonoBehaviour {
 	{
 		if(type_Of_Enemy == 1)
 		{
+			ref_enemyUI.MoveEnemy();
 		}
 		else if( type_Of_Enemy == 2 )
 		{
 		}
 		else if( type_Of_Enemy == 3 )
 		{
+			ref_humveeUI.MoveEnemy();
 		}
 		else if( type_Of_Enemy == 4 )
 		{
+			ref_tankUI.MoveEnemy();
 		}
 		else if( type_Of_Enemy == 5 )
 		{
 		}
 		else if( type_Of_Enemy == 6 )
 		{
+			ref_paratrooperUI.MoveEnemy();
 		}
 		else if( type_Of_Enemy == 7)
 		{
+			ref_paratrooperUI.MoveEnemy();
 		}
 		else if( type_Of_Enemy == 8 )
 		{

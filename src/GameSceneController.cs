@@ -91,7 +91,7 @@ public class GameSceneController : MonoBehaviour {
 			enemiesCountUptoCurrentWave = Waves[0].enemies.Count;
 			totalEnemiesInMission = currentStage.totalEnemies;
 			playerPos = currentStage.playerPos;
-			missionMode = 0;
+			missionMode = Singleton<GameController>.Instance.GetGameMode();
 			timeForWaveGeneration = currentStage.timeForWaveGeneration;
 			timeDecreasingFactor = currentStage.timeDecreasingFactor;
 			rewardStageClearing_Text = currentStage.bonus;

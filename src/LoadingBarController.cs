@@ -43,5 +43,13 @@ public class LoadingBarController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if(percentage >= 1)
+			return;
+		// The bar fills over a fixed 2 seconds, then the main menu is loaded once.
+		percentage = Mathf.Clamp01((Time.time - startTime) / 2f);
+		slider.sliderValue = percentage;
+		percent.text = (int)(percentage * 100) + "%";
+		if(percentage >= 1)
+			StartScene();
 	}
 }

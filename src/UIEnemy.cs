@@ -81,7 +81,7 @@ public class UIEnemy : MonoBehaviour {
 
 void setStateFalse()
 {
-	if(!isReached)
+	if(!isReached && !isdied)
 	MoveEnemy();
 	
 	if(rootjoint != null)

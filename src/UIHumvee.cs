@@ -377,6 +377,20 @@ public class UIHumvee : MonoBehaviour
 	}
 	
 	
+	// Resumes the path one second after the last non-lethal hit, unless the vehicle has arrived or died.
+	void setStateFalse ()
+	{
+		if (isReached == false && !isdied)
+		{
+			MoveEnemy ();
+		}
+	}
+
+	void disablePower ()
+	{
+		slidervalue.gameObject.SetActive (false);
+	}
+
 	void positionSetonDeath ()
 	{
 	}

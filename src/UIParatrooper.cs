@@ -131,11 +131,11 @@ public class UIParatrooper : MonoBehaviour
 	
 	/// <summary>
 	/// Runs one second after the last non-lethal hit to resume movement unless the attack point was
-	/// reached.
+	/// reached or the trooper has died since.
 	/// </summary>
 	void setStateFalse ()
 	{
-		if (isReached == false)
+		if (isReached == false && !isdied)
 		{
 			MoveEnemy ();
 		}

@@ -356,6 +356,20 @@ public class UITank : MonoBehaviour
 	}
 	
 	
+	// Resumes the path one second after the last non-lethal hit, unless the vehicle has arrived or died.
+	void setStateFalse ()
+	{
+		if (isReached == false && !isdied)
+		{
+			MoveEnemy ();
+		}
+	}
+
+	void disablePower ()
+	{
+		slidervalue.gameObject.SetActive (false);
+	}
+
 	void positionSetonDeath ()
 	{
 	}

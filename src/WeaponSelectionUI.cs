@@ -228,7 +228,8 @@ public class WeaponSelectionUI : MonoBehaviour
 		return gunNameString;
 	}
 
-	public int GetCurrentGunBulletsToBeAdd()
+	public int GetCurrentGunBulletsToBeAdd() { return GetCurrentGunBulletsToBeAdd(gunIndex); }
+	public static int GetCurrentGunBulletsToBeAdd(int gunIndex)
 	{
 		int bullets = 0;
 		switch(gunIndex)
@@ -252,7 +253,8 @@ public class WeaponSelectionUI : MonoBehaviour
 		return bullets;
 	}
 
-	public int GetCurrentGunBulletsPrice()
+	public int GetCurrentGunBulletsPrice() { return GetCurrentGunBulletsPrice(gunIndex); }
+	public static int GetCurrentGunBulletsPrice(int gunIndex)
 	{
 		int bulletPrice = 0;
 		switch(gunIndex)

@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections;
+using System.Text.Json;
+
+/// <summary>
+/// Reads the missions from Resources "Missions" (JSON: {"missions":[...]}). The chosen mission and
+/// stage numbers (1-based) are kept in GameController.SelectedMission and selectedStage.
+/// </summary>
+public class MissionReader : Singleton<MissionReader> {
+
+	public Mission currentMission;
+
+	public Mission getCurrentMission() {
+		return currentMission;
+	}
+
+	public void setCurrentMission(int missionNumber) {
+		TextAsset data = Resources.Load("Missions") as TextAsset;
+		ELMap missionsMap = new ELMap(JsonDocument.Parse(data.text).RootElement);
+		IList missions = missionsMap.GetProperty("missions") as IList;
+		currentMission = new Mission(missions[missionNumber - 1] as ELMap);
+		Singleton<GameController>.Instance.SelectedMission = missionNumber;
+	}
+
+	public void setCurrentStage(int stageNumber) {
+		Singleton<GameController>.Instance.selectedStage = stageNumber;
+	}
+
+	public Stage getCurrentStage() {
+		return currentMission.stages[Singleton<GameController>.Instance.selectedStage - 1];
+	}
+}
