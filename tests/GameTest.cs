@@ -1,6 +1,7 @@
 // Each test starts the example host afresh, as a new process with no saved progress would, and plays
 // its scenes through the player's taps (SendMessage, as an NGUI button does), keys and waits.
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,16 @@ public abstract class GameTest
 	protected static void Call(string name, string method, object value) {
 		Find(name).SendMessage(method, value);
 		Engine.Frame();
+	}
+
+	// What the game prints (store pages, ad requests) while the action runs.
+	protected static string Printed(Action action) {
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
 	}
 
 	protected static void Wait(float seconds) { Engine.Run(seconds); }

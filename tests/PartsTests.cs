@@ -1,5 +1,4 @@
 // Job 17: the small parts, as the example's loading screen and play scene carry them.
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -17,17 +16,9 @@ public class PartsTests : GameTest
 
 	[Fact]
 	public void PlaySceneParts() {
-		TextWriter console = System.Console.Out;
-		StringWriter log = new StringWriter();
-		System.Console.SetOut(log);
-		try {
-			EnterStage(1, 1);
-		}
-		finally {
-			System.Console.SetOut(console);
-		}
+		string printed = Printed(() => EnterStage(1, 1));
 		// EnemyDetectionPoint logs its line beside UIEnemy's for each of wave 1's two soldiers.
-		Assert.Equal(4, log.ToString().Split("Yahoo").Length - 1);
+		Assert.Equal(4, printed.Split("Yahoo").Length - 1);
 
 		// CombineMeshScript: the two walls are one mesh and collider on their parent, the parts hidden.
 		Assert.Equal(8, Get<MeshCollider>("Walls").sharedMesh.vertices.Length);

@@ -1,20 +1,9 @@
 // The menu screens, each reached and driven the way a player does.
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class ScreenTests : GameTest
 {
-	// What the game prints (store pages, ad requests) while the action runs.
-	static string Printed(System.Action action) {
-		TextWriter console = System.Console.Out;
-		StringWriter output = new StringWriter();
-		System.Console.SetOut(output);
-		try { action(); }
-		finally { System.Console.SetOut(console); }
-		return output.ToString();
-	}
-
 	static void OpenFromMissions(string button, string scene) {
 		Launch();
 		Call("MainMenu", "Play");
