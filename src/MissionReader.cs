@@ -9,15 +9,18 @@ using System.Text.Json;
 public class MissionReader : Singleton<MissionReader> {
 
 	public Mission currentMission;
+	private IList missions;
+
+	void Awake() {
+		TextAsset data = Resources.Load("Missions") as TextAsset;
+		missions = new ELMap(JsonDocument.Parse(data.text).RootElement).GetProperty("missions") as IList;
+	}
 
 	public Mission getCurrentMission() {
 		return currentMission;
 	}
 
 	public void setCurrentMission(int missionNumber) {
-		TextAsset data = Resources.Load("Missions") as TextAsset;
-		ELMap missionsMap = new ELMap(JsonDocument.Parse(data.text).RootElement);
-		IList missions = missionsMap.GetProperty("missions") as IList;
 		currentMission = new Mission(missions[missionNumber - 1] as ELMap);
 		Singleton<GameController>.Instance.SelectedMission = missionNumber;
 	}

@@ -407,7 +407,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) {
 			Console.WriteLine("Error: " + message);
 			Engine.errors.Add("" + message);
@@ -423,7 +422,6 @@ namespace UnityEngine
 	{
 		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
-		public static string loadedLevelName { get { return Engine.sceneName; } }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url + " (no browser here)"); }
 	}
 }

@@ -10,8 +10,6 @@ namespace UnityEngine
 		bool hasDestination;
 		bool stopped;
 
-		public Vector3 destination { get { return m_Destination; } }
-
 		public bool SetDestination(Vector3 target) {
 			m_Destination = target;
 			hasDestination = true;

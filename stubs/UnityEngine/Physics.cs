@@ -1,5 +1,4 @@
 // Stand-in for the engine's physics: colliders, rigidbodies, raycasts (UnityEngine is not on this machine).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,25 +31,20 @@ namespace UnityEngine
 			Vector3 o = w2l.MultiplyPoint3x4(ray.origin) - center, d = w2l.MultiplyVector(ray.direction);
 			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, hs = { size.x * 0.5f, size.y * 0.5f, size.z * 0.5f };
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
-			int axis = 0;
-			float sign = 1f;
 			for(int i = 0; i < 3; i++) {
 				if(Mathf.Abs(ds[i]) < 1E-12f) {
 					if(os[i] < -hs[i] || os[i] > hs[i]) return false;
 					continue;
 				}
 				float t1 = (-hs[i] - os[i]) / ds[i], t2 = (hs[i] - os[i]) / ds[i];
-				float s = ds[i] > 0f ? -1f : 1f;
 				if(t1 > t2) { float t = t1; t1 = t2; t2 = t; }
-				if(t1 > near) { near = t1; axis = i; sign = s; }
+				if(t1 > near) near = t1;
 				if(t2 < far) far = t2;
 			}
 			if(near > far || near < 0f || near > maxDistance) return false;
-			Vector3 n = axis == 0 ? Vector3.right : (axis == 1 ? Vector3.up : Vector3.forward);
 			hit.collider = this;
 			hit.distance = near;
 			hit.point = ray.GetPoint(near);
-			hit.normal = (transform.rotation * n * sign).normalized;
 			return true;
 		}
 
@@ -62,46 +56,6 @@ namespace UnityEngine
 				Vector3 c = new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f);
 				Grow(ref min, ref max, l2w.MultiplyPoint3x4(center + new Vector3(c.x * size.x, c.y * size.y, c.z * size.z)));
 			}
-			return true;
-		}
-	}
-
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-
-		void World(out Vector3 c, out float r) {
-			Vector3 s = transform.lossyScale;
-			c = transform.TransformPoint(center);
-			r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
-		}
-
-		internal override bool Raycast(Ray ray, float maxDistance, out RaycastHit hit) {
-			hit = new RaycastHit();
-			Vector3 c;
-			float r;
-			World(out c, out r);
-			Vector3 oc = ray.origin - c;
-			float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r;
-			if(q <= 0f) return false;
-			float disc = b * b - q;
-			if(disc < 0f) return false;
-			float t = -b - Mathf.Sqrt(disc);
-			if(t < 0f || t > maxDistance) return false;
-			hit.collider = this;
-			hit.distance = t;
-			hit.point = ray.GetPoint(t);
-			hit.normal = (hit.point - c).normalized;
-			return true;
-		}
-
-		internal override bool Bounds(out Vector3 min, out Vector3 max) {
-			Vector3 c;
-			float r;
-			World(out c, out r);
-			min = c - Vector3.one * r;
-			max = c + Vector3.one * r;
 			return true;
 		}
 	}
@@ -132,13 +86,11 @@ namespace UnityEngine
 				if(w < 0f || u + w > 1f) continue;
 				float t = Vector3.Dot(e2, qv) / det;
 				if(t < 0f || t > best) continue;
-				Vector3 n = Vector3.Cross(e1, e2).normalized;
 				best = t;
 				found = true;
 				hit.collider = this;
 				hit.distance = t;
 				hit.point = ray.GetPoint(t);
-				hit.normal = Vector3.Dot(n, ray.direction) > 0f ? -n : n;
 			}
 			return found;
 		}
@@ -166,37 +118,22 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
-	[Flags]
-	public enum RigidbodyConstraints
-	{
-		None = 0,
-		FreezePositionX = 2,
-		FreezePositionY = 4,
-		FreezePositionZ = 8,
-		FreezeRotationX = 16,
-		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
-		FreezePosition = 14,
-		FreezeRotation = 112,
-		FreezeAll = 126
-	}
+	public enum RigidbodyConstraints { None = 0 }
 
 	public class Rigidbody : Component
 	{
-		public bool useGravity = true;
 		public bool isKinematic;
-		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
+		internal Vector3 velocity;
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
 		// Pairs touching at the end of the last step, so Enter fires once per contact.
 		static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
@@ -253,11 +190,7 @@ namespace UnityEngine
 					oldMax.Add(mx);
 				}
 
-				if(rb.useGravity) rb.velocity += gravity * dt;
-				RigidbodyConstraints k = rb.constraints;
-				if((k & RigidbodyConstraints.FreezePositionX) != 0) rb.velocity.x = 0f;
-				if((k & RigidbodyConstraints.FreezePositionY) != 0) rb.velocity.y = 0f;
-				if((k & RigidbodyConstraints.FreezePositionZ) != 0) rb.velocity.z = 0f;
+				rb.velocity += gravity * dt;
 				rb.transform.position += rb.velocity * dt;
 
 				// Each body collider against each solid static collider. The old and new bounds

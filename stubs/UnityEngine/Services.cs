@@ -9,8 +9,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Escape = 27, F = 102
 	}
 
 	public static class Input
@@ -110,7 +109,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
@@ -123,7 +121,6 @@ namespace UnityEngine
 	{
 		string playing;
 		public bool Play(string animation) { playing = animation; return true; }
-		public void CrossFade(string animation) { playing = animation; }
 		public bool IsPlaying(string name) { return playing == name; }
 	}
 }
