@@ -24,7 +24,7 @@ public static class Program {
 	static void Command(string[] w) {
 		string c = w[0];
 		int n = w.Length;
-		float f = 0;
+		float f = 0, dy;
 		KeyCode key;
 		GameObject go = n > 1 ? GameObject.Find(w[1]) : null;
 		if(c == "wait" && n == 2 && Float(w[1], out f))
@@ -35,6 +35,11 @@ public static class Program {
 		}
 		else if(c == "key" && n == 2 && Enum.TryParse(w[1], true, out key) && Enum.IsDefined(key)) {
 			Input.PressKey(key);
+			Engine.Frame();
+		}
+		else if(c == "drag" && n == 3 && Float(w[1], out f) && Float(w[2], out dy)) {
+			// The pressed finger moves that many pixels (right, up) in one frame.
+			Input.MoveTouch(new Vector2(f, dy));
 			Engine.Frame();
 		}
 		else if(!((c == "call" && (n == 3 || n == 4)) || ((c == "press" || c == "release") && n == 2) || (c == "slide" && n == 3 && Float(w[2], out f))))

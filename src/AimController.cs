@@ -170,8 +170,8 @@ public class AimController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// One gun shot along the crosshair ray. Body-part tags take 10 through "shoot", vehicles take
-	/// 1, and head-type tags get "headShot".
+	/// One gun shot along the crosshair ray. Body-part tags take 10 through "shoot", vehicles get
+	/// "bulletHit", and head-type tags get "headShot".
 	/// </summary>
 	public void ShootFromGun(){
 		isHittedTarget=true;
@@ -201,13 +201,13 @@ public class AimController : MonoBehaviour {
 				hit.collider.gameObject.SendMessage("headShot");	
 				InstantiateBlood(hit);
 			}else if(hit.collider && hit.collider.gameObject.tag=="Tanks"){
-				hit.collider.gameObject.SendMessage("shoot", 1, SendMessageOptions.DontRequireReceiver);
+				hit.collider.gameObject.SendMessage("bulletHit", 1, SendMessageOptions.DontRequireReceiver);
 				InstantiateBlood(hit);
 			}else if(hit.collider && hit.collider.gameObject.tag=="TankParts"){
 				hit.collider.gameObject.SendMessage("headShot");	
 				InstantiateBlood(hit);
 			}else if(hit.collider && hit.collider.gameObject.tag=="Humvees"){
-				hit.collider.gameObject.SendMessage("shoot", 1, SendMessageOptions.DontRequireReceiver);
+				hit.collider.gameObject.SendMessage("bulletHit", 1, SendMessageOptions.DontRequireReceiver);
 				InstantiateBlood(hit);
 			} else if(hit.collider && hit.collider.gameObject.tag=="HumveeParts"){
 				hit.collider.gameObject.SendMessage("headShot");		

@@ -194,6 +194,7 @@ public class GameSceneController : MonoBehaviour {
 	public void StartGame () {
 		uiController.HideTouchToPlay();
 		startTime = Time.time;
+		waveStartTime = Time.time;
 		isGameStarted = true;
 		// Enemies start moving only once the player has fired at least once.
 		// GetAndMoveEnemiesWhenFired covers a first shot that happens after start.

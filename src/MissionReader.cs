@@ -4,7 +4,8 @@ using System.Text.Json;
 
 /// <summary>
 /// Reads the missions from Resources "Missions" (JSON: {"missions":[...]}). The chosen mission and
-/// stage numbers (1-based) are kept in GameController.SelectedMission and selectedStage.
+/// stage numbers (1-based) are kept in GameController.SelectedMission and selectedStage; the stage
+/// is also saved as PlayerPrefs "stageNumb", which the enemies read.
 /// </summary>
 public class MissionReader : Singleton<MissionReader> {
 
@@ -27,6 +28,7 @@ public class MissionReader : Singleton<MissionReader> {
 
 	public void setCurrentStage(int stageNumber) {
 		Singleton<GameController>.Instance.selectedStage = stageNumber;
+		PlayerPrefs.SetInt("stageNumb", stageNumber);
 	}
 
 	public Stage getCurrentStage() {

@@ -42,7 +42,7 @@ public class MissionDataTests : GameTest
 		Assert.Equal("Humvee", reader.getCurrentStage().waves[1].enemies[0].prefabName);
 		reader.setCurrentMission(2);
 		reader.setCurrentStage(2);
-		Assert.Equal(2, reader.getCurrentMission().stages.Count);
+		Assert.Equal(3, reader.getCurrentMission().stages.Count);
 		Assert.Equal(1, reader.getCurrentStage().enemyType4);
 		Assert.Equal(4, reader.getCurrentStage().waves[1].enemies[0].enemyType);
 		Assert.Equal(2, Singleton<GameController>.Instance.SelectedMission);

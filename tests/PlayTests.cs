@@ -25,8 +25,16 @@ public class PlayTests : GameTest
 
 	static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 
-	// Moves the player's view: the crosshair ray runs level at this height.
-	static void ViewAt(float y) { Find("FPSCamera").transform.localPosition = new Vector3(0, y, 0); }
+	// A finger pressed on the touch pad moves (dx, dy) pixels in one frame and is lifted; at the
+	// lowest sensitivity 3 pixels up lift the crosshair from a soldier's torso to its head.
+	static void Drag(float dx, float dy) {
+		Input.touchCount = 1;
+		Call("TouchPad", "OnPress", true);
+		Input.MoveTouch(new Vector2(dx, dy));
+		Engine.Frame();
+		Input.touchCount = 0;
+		Call("TouchPad", "OnPress", false);
+	}
 
 	[Fact]
 	public void CampaignStageRunsItsWavesToMissionComplete() {
@@ -58,6 +66,11 @@ public class PlayTests : GameTest
 		Wait(2);
 		Assert.NotNull(Find("MissionCompleteUI(Clone)"));
 		Assert.Equal("1_2", PlayerPrefs.GetString("unlockedMissions"));
+		// Next plays stage 2, which the enemies read as stageNumb.
+		Call("MissionCompleteUI(Clone)", "NextPressed");
+		Wait(7);
+		Assert.Equal(220, Game.currentStage.bonus);
+		Assert.Equal(2, PlayerPrefs.GetInt("stageNumb"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -144,8 +157,7 @@ public class PlayTests : GameTest
 		Assert.Equal(20, Get<Camera>("FPSCamera").fieldOfView);
 		Call("HUD", "Zoom");
 		Assert.Equal(60, Get<Camera>("FPSCamera").fieldOfView);
-		ViewAt(3);  // above the soldiers' heads
-		Engine.Frame();
+		Drag(0, 10);  // above the soldiers' heads
 		Assert.Equal(Color.white, Get<UI2DSprite>("Crosshair").color);
 		Assert.Empty(Engine.errors);
 	}
@@ -186,10 +198,10 @@ public class PlayTests : GameTest
 		// At the stage's view height the crosshair rests on a soldier's torso, not on its root.
 		Wait(2);
 		Assert.Equal("200", Text("Bullets"));
-		// The player's view lowered to the soldiers' legs, their root box tagged Enemy (y 0..1), just
-		// above the attack point's trigger (y 0..0.5), which the ray would hit first.
-		ViewAt(0.6f);
-		Wait(1);
+		// The player's view lowered to the soldiers' legs, their root box tagged Enemy (y 0..1), above
+		// the attack point's trigger (y 0..0.5).
+		Drag(0, -3);
+		Wait(0.95f);
 		Assert.Equal("200", Text("Bullets"));
 		Wait(0.1f);
 		Assert.Equal("199", Text("Bullets"));
@@ -246,39 +258,52 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void ClearingAMissionsLastStageShowsStatsAddsPointsAndUnlocksTheNextMission() {
-		PlayerPrefs.SetString("unlockedMissions", "1_3");  // a returning player at the mission's last stage
-		EnterStage(1, 3);
+	public void ClearingTheLastMissionsLastStageShowsStatsAddsPointsAndUnlocksGun4AndTheGift() {
+		PlayerPrefs.SetString("unlockedMissions", "2_3");  // a returning player at the last stage
+		EnterStage(2, 3);
 		Assert.NotNull(Find("BtnBazooka"));
 		Call("GameScene", "StartGame");
 		Call("HUD", "SprayTapped");
 		Wait(2);
 		Assert.Equal("2", Text("Kills"));
-		Wait(2);  // the soldiers' bodies removed, the Humvee of the last wave on the ray
-		Assert.NotNull(Find("Humvee(Clone)"));
-		// Rifle bullets do not hurt a Humvee.
+		Wait(2);  // the soldiers' bodies removed, the last wave's Humvee on the ray, its Tank behind
+		// Gun fire shows the Humvee's health bar and kills it.
+		Call("Crosshair", "Shoot");
+		Call("Crosshair", "ShootReleased");
+		Assert.Same(Find("Humvee(Clone)").transform, Find("EnemyHealth").transform.parent);
+		Assert.Equal(0.7f, Get<UISlider>("EnemyHealth").sliderValue, 3);
 		Hold("Shoot", "ShootReleased", 0.5f);
-		Assert.Equal("196", Text("Bullets"));
-		Assert.Null(GameObject.Find("EnemyHealth"));
+		Assert.Equal("3", Text("Kills"));
+		Wait(3);
+		Assert.Null(GameObject.Find("Humvee(Clone)"));
 		Call("Crosshair", "BazookaShoot");
 		Hold("BazookaShoot", "BazookaShootReleased", 1);
-		Assert.Equal("3", Text("Kills"));
+		Assert.Equal("4", Text("Kills"));
 		Wait(2);
-		Assert.Null(GameObject.Find("Humvee(Clone)"));
+		Assert.Null(GameObject.Find("Tank(Clone)"));
 		Assert.Same(Find("HUD").transform, Find("MissionCompleteUI(Clone)").transform.parent);
-		Assert.Equal("3", Text("TotalKills"));
-		Assert.Equal("250", Text("Bonus"));
+		Assert.Equal("4", Text("TotalKills"));
+		Assert.Equal("300", Text("Bonus"));
 		Assert.Equal("0", Text("HeadShots"));
-		Assert.Equal("250", Text("TotalBonus"));
+		Assert.Equal("300", Text("TotalBonus"));
 		Assert.Equal("100", Text("HealthLeft"));
-		Assert.Equal(250, PlayerPrefs.GetInt("totalPoints"));
-		Assert.Equal("2_1", PlayerPrefs.GetString("unlockedMissions"));
+		Assert.Equal(300, PlayerPrefs.GetInt("totalPoints"));
+		Assert.Equal("3_1", PlayerPrefs.GetString("unlockedMissions"));
 		Wait(1);
-		Assert.NotNull(Find("MissionCompleteTex"));  // gun 1 not yet unlocked
+		Assert.NotNull(Find("MissionCompleteTex"));  // gun 2 not yet unlocked
+		Wait(0.4f);
+		Assert.NotNull(Find("Gift(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("unlockedGuns4"));
 		Call("MissionCompleteUI(Clone)", "NextPressed");
 		Engine.Frame();
 		Assert.Equal("MissionSelection", Engine.sceneName);
-		Assert.Null(GameObject.Find("Mission2Lock"));
+		// The finished mission has every stage open, and its third plays.
+		Call("Mission2", "OnClick");
+		Wait(1.1f);
+		Call("Stage3", "OnClick");
+		Wait(7);
+		Assert.Equal(300, Game.currentStage.bonus);
+		Assert.NotNull(Find("TouchToPlay"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -298,11 +323,29 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void TouchPadTurnsTheViewWhilePressedInPlayBySensitivity() {
+		EnterStage(1, 1);
+		Transform view = Find("FPSCamera").transform;
+		Drag(30, 0);  // before the touch to play: ignored
+		Assert.Equal(0f, view.localEulerAngles.y);
+		Call("GameScene", "StartGame");
+		Input.MoveTouch(new Vector2(30, 0));  // no finger on the pad
+		Engine.Frame();
+		Assert.Equal(0f, view.localEulerAngles.y);
+		Drag(30, 0);
+		Assert.Equal(3f, view.localEulerAngles.y, 3);
+		PlayerPrefs.SetFloat("sensitivity", 1);  // as the settings slider saves it
+		Drag(30, 20);
+		Assert.Equal(9f, view.localEulerAngles.y, 3);
+		Assert.Equal(356f, view.localEulerAngles.x, 3);  // 4 degrees up
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void HeadShotsKillWithOneBullet() {
 		EnterStage(1, 1);
-		// The player's view raised to the soldiers' heads (y 1.8..2.2).
-		ViewAt(2);
 		Call("GameScene", "StartGame");
+		Drag(0, 3);  // onto the soldiers' heads (y 1.8..2.2)
 		Call("Crosshair", "Shoot");
 		Call("Crosshair", "ShootReleased");
 		Assert.Equal("1", Text("Kills"));
@@ -378,10 +421,9 @@ public class PlayTests : GameTest
 	[Fact]
 	public void SurvivalModeBringsWavesOnAShrinkingTimer() {
 		EnterMode("SurvivalModeClicked");
+		Wait(7);  // past the wave interval since the game began
+		// The touch to play starts the wave timer (20 s); each wave's move call 1.4 s later restarts it.
 		Call("GameScene", "StartGame");
-		// The first shot starts the wave timer (20 s); each wave's move call 1.4 s later restarts it.
-		Call("Crosshair", "Shoot");
-		Call("Crosshair", "ShootReleased");
 		Wait(19.8f);
 		Assert.Equal(2, Count("Enemy"));
 		Wait(0.5f);

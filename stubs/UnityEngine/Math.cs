@@ -51,6 +51,13 @@ namespace UnityEngine
 		}
 	}
 
+	public struct Vector2
+	{
+		public float x, y;
+
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+	}
+
 	public struct Quaternion
 	{
 		public float x, y, z, w;

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Input, PlayerPrefs, Resources, TextAsset, audio and legacy Animation
+// Stand-in for the engine's Input, Touch, PlayerPrefs, Resources, TextAsset, audio and legacy Animation
 // (UnityEngine is not on this machine; there is no sound device, so audio only records its state).
 using System;
 using System.Collections.Generic;
@@ -12,19 +12,31 @@ namespace UnityEngine
 		Escape = 27, F = 102
 	}
 
+	public struct Touch
+	{
+		public Vector2 deltaPosition;
+	}
+
 	public static class Input
 	{
 		static HashSet<KeyCode> down = new HashSet<KeyCode>();
+		static Vector2 touchDelta;
 		public static int touchCount;
 		public static Vector3 mousePosition;
 
 		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		// The host's side: the key is down for the next frame only.
+		// The pressed finger; its movement in pixels since the last frame.
+		public static Touch GetTouch(int index) { return new Touch { deltaPosition = touchDelta }; }
+		// The host's side: the key is down, or the pressed finger moves, for the next frame only.
 		public static void PressKey(KeyCode key) { down.Add(key); }
-		internal static void EndFrame() { down.Clear(); }
-		internal static void Reset() {
+		public static void MoveTouch(Vector2 delta) { touchDelta = delta; }
+		internal static void EndFrame() {
 			down.Clear();
+			touchDelta = new Vector2();
+		}
+		internal static void Reset() {
+			EndFrame();
 			touchCount = 0;
 			mousePosition = Vector3.zero;
 		}
