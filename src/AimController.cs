@@ -136,8 +136,9 @@ public class AimController : MonoBehaviour {
 					resetDurations(.3f);
 				}
 			}else if (hit.collider && hit.collider.gameObject.tag=="Head"){
-				// A head collider only marks the aim as on target. No timer, tween or damage
-				// starts here.
+				// A head collider marks the aim as on target and starts the lock timer. No tween or
+				// damage starts here.
+				if(!isHittedTarget) hitTime=Time.time;
 				isHittedTarget=true;
 			} else{
 				// Off target: durations go back to 0.9 s, the tweens stop, and the crosshair
@@ -309,9 +310,8 @@ public class AimController : MonoBehaviour {
 			if(hitter){
 				if(hitter.ParticleHit){
 					hitparticle = (GameObject)Instantiate(hitter.ParticleHit,hit.point,hit.transform.rotation);
-					
+					hitparticle.transform.parent=hitter.RootObject.transform;
 				}
-				hitparticle.transform.parent=hitter.RootObject.transform;
 			}			
 		}
 	}
@@ -321,9 +321,8 @@ public class AimController : MonoBehaviour {
 			if(hitter){
 				if(hitter.ParticleHit){
 					hitFlameParticle = (GameObject)Instantiate(hitter.ParticleHit,hit.point,hit.transform.rotation);
-					
+					hitFlameParticle.transform.parent=hitter.RootObject.transform;
 				}
-				hitFlameParticle.transform.parent=hitter.RootObject.transform;
 				
 			}			
 		}

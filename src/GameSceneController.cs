@@ -157,9 +157,8 @@ public class GameSceneController : MonoBehaviour {
 	
 	IEnumerator InitEnemies () {
 
-		// Spawns are spaced 0.15 s apart, so a wave of 10 enemies takes 1.5 s to appear. The next
-		// wave's move Invoke at 1.4 s can fire before the last of these spawn, and those enemies
-		// miss the MoveEnemy call.
+		// Spawns are spaced 0.15 s apart, so a wave of 10 enemies takes 1.35 s to appear. The
+		// wave's move Invoke waits 1.4 s, or 0.15 s a spawn for longer waves, so none miss it.
 		foreach(Enemy enemyRef in Waves[currentWaveNo-1].enemies){
 			GameObject enemy = Instantiate(Resources.Load(enemyRef.prefabName)) as GameObject;
 			enemy.GetComponent<EnemyTypeEventHandler>().SetEnemyModel(enemyRef);
@@ -232,7 +231,7 @@ public class GameSceneController : MonoBehaviour {
 			
 			StartCoroutine (InitEnemies());
 			// The delay lets InitEnemies spawn the wave before enemies are told to move.
-			Invoke("GetAndMoveEnemies",1.4f);
+			Invoke("GetAndMoveEnemies",Mathf.Max(1.4f,Waves[currentWaveNo-1].enemies.Count*0.15f));
 		} else {
 			isMissionCleared = true;
 			Invoke ("ClearMission",2);
@@ -245,14 +244,14 @@ public class GameSceneController : MonoBehaviour {
 		if (currentWaveNo <= totalWavesInMission) {
 			enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave ();
 			StartCoroutine (InitEnemies());
-			Invoke("GetAndMoveEnemies",1.4f);
+			Invoke("GetAndMoveEnemies",Mathf.Max(1.4f,Waves[currentWaveNo-1].enemies.Count*0.15f));
 		} else {
 			
 			currentWaveNo = 1;
 			waveMultiplier ++ ;
 			enemiesCountUptoCurrentWave = GetEnemiesCountInCurrentWave ();
 			StartCoroutine (InitEnemies());
-			Invoke("GetAndMoveEnemies",1.4f);
+			Invoke("GetAndMoveEnemies",Mathf.Max(1.4f,Waves[currentWaveNo-1].enemies.Count*0.15f));
 			// The interval shrinks by timeDecreasingFactor after each full cycle of waves, but
 			// never below 10 s. For example, 20 with a factor of 4 gives 16, then 12, then stays
 			// at 12.

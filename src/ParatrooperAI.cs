@@ -100,7 +100,7 @@ public class ParatrooperAI : MonoBehaviour {
 		// The blend factor is RotationSpeed times deltaTime, e.g. 10 at 60 fps is about 0.17 per
 		// frame. Lerp clamps it at 1, so low frame rates snap.
 		transform.rotation = Quaternion.Lerp (transform.rotation, Quaternion.LookRotation (PlayerPosition - transform.position), RotationSpeed * Time.deltaTime);
-		if (PlayerDistance < 100) {
+		if (PlayerDistance < 100 && paratrooper_Ref.paratrooper_IsGrounded) {
 
 			My_NMA.Stop(true);
 

@@ -65,17 +65,14 @@ public class StoreUIController : MonoBehaviour {
      }	
 	public void HealthBuy()
 	{
-		// The check needs 100 points but 300 are taken, so a total of 100 to 299 is saved as a
-		// negative value.
-		if(totalPoints >= 100)
+		// The saved total is checked and paid from, not the counting-down label.
+		if(PlayerPrefs.GetInt("totalPoints",500) >= 300)
 		{
 			if(Constants.isSoundOn())
 			{
 				audio.PlayOneShot(btnClip);
 			}
-			// The saved total is the target value, so a second tap during the countdown subtracts
-			// from the still-animating number.
-			totalPointsValue = totalPoints - 300;
+			totalPointsValue = PlayerPrefs.GetInt("totalPoints",500) - 300;
 			int health = PlayerPrefs.GetInt("totalHealth",0);
 			health = health + 1;
 			totalHealth.text = health+string.Empty;
@@ -95,13 +92,13 @@ public class StoreUIController : MonoBehaviour {
 	public void SprayBuy()
 	{
 		// This one needs 500 points but takes only 200.
-		if(totalPoints >= 500)
+		if(PlayerPrefs.GetInt("totalPoints",500) >= 500)
 		{
 			if(Constants.isSoundOn())
 			{
 				audio.PlayOneShot(btnClip);
 			}
-			totalPointsValue = totalPoints - 200;
+			totalPointsValue = PlayerPrefs.GetInt("totalPoints",500) - 200;
 			int health = PlayerPrefs.GetInt("totalSprays",0);
 			health = health + 1;
 			totalSprays.text = health+string.Empty;

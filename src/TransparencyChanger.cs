@@ -21,9 +21,8 @@ public class TransparencyChanger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	 // The step is per frame, so the fade is faster at higher frame rates; after it passes 1 the
-	 // colour is no longer written.
-	 a = a + 0.03f;
+	 // The step is per frame, so the fade is faster at higher frame rates; it stops at 1.
+	 a = Mathf.Min(a + 0.03f, 1);
 	 if (a > 1)
 		 return;
 	 mat.color = new Color(r,g,b ,a);

@@ -137,15 +137,14 @@ public void SwitchGun()
 	public void setBullets(int count)
 	{
 		bulletsCount.text = count+string.Empty;
-		// The warning stays shown even after auto-buy adds bullets; the next call with a positive
-		// count hides it.
+		// The warning is shown before auto-buy, whose bullets hide it again.
 		if(count <= 0)
 		{
+			ShowAddBulletsDialog();
 			if(autoBuy)
 			{
 			   AddBullets();
 			}
-			ShowAddBulletsDialog();
 		}
 		else
 		{

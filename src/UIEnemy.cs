@@ -64,6 +64,8 @@ public class UIEnemy : MonoBehaviour {
 	}
 	public void MoveEnemy()
 	{
+		if(isdied)
+			return;
 		refAI.My_NMA.speed = speed_of_enemy;
 		if(isReached)
 		{
@@ -311,7 +313,8 @@ public void sprayDetected()
 		          audio.PlayOneShot(attackClip,r1);
 			}
 		canAttack=false;
-		// After a second the enemy resumes walking or idles if it reached its point.
+		// After a second the enemy resumes walking or idles if it reached its point, unless it has
+		// died since.
 		Invoke("MoveEnemy",1);
 	}
 	

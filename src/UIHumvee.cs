@@ -61,7 +61,7 @@ public class UIHumvee : MonoBehaviour
 	
 	public void MoveEnemy ()
 	{
-		if (isReached == true)
+		if (isReached == true || isdied)
 		{
 			return;
 		}
@@ -91,7 +91,7 @@ public class UIHumvee : MonoBehaviour
 		}
 		
 		// Each head shot removes only 5 of the 100 power, so twenty are needed; this path plays no
-		// sound, shows no health bar and does not add to the enemy count.
+		// sound and shows no health bar.
 		power = power - 5;
 		
 		if (power <= 0)
@@ -99,6 +99,10 @@ public class UIHumvee : MonoBehaviour
 			power = 0;
 			
 			isdied = true;
+			
+			ref_humvee.My_NMA.Stop (true);
+			
+			Singleton<GameController>.Instance.gameSceneController.IncrementEnemiesCount ();
 			
 			Destroy (this.gameObject, 1f);
 		}
@@ -318,7 +322,7 @@ public class UIHumvee : MonoBehaviour
 		// timer cycle.
 		canAttack = false;
 
-		// Resumes the path one second after firing.
+		// Resumes the path one second after firing, unless it has died since.
 		this.Invoke ("MoveEnemy", 1f);
 	}
 	

@@ -48,7 +48,7 @@ public class UIParatrooper : MonoBehaviour
 	private int damage_to_player = 1;
 	private int power = 100;
 	/// <summary>
-	/// Applied when grounded, but setSpeed at the end of MoveEnemy sets it back to 0.
+	/// Applied when grounded; until then setSpeed in Awake holds the agent at 0.
 	/// </summary>
 	private float speed_of_enemy = 12f;
 	
@@ -70,6 +70,7 @@ public class UIParatrooper : MonoBehaviour
 		ref_AnimationManager_Enemies = base.gameObject.GetComponent<AnimationManager_Enemies> ();
 		
 		playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
+		setSpeed ();
 	}
 
 	void Start ()
@@ -121,9 +122,6 @@ public class UIParatrooper : MonoBehaviour
 			{
 				ref_ParatrooperAI.My_NMA.enabled = true;
 			}
-			
-			// Called last, so the speed written above is replaced by 0 and the agent stands still.
-			setSpeed ();
 		}
 
 	}

@@ -58,7 +58,7 @@ public class UITank : MonoBehaviour
 	
 	public void MoveEnemy ()
 	{
-		if (isReached == true)
+		if (isReached == true || isdied)
 		{
 			return;
 		}
@@ -87,7 +87,7 @@ public class UITank : MonoBehaviour
 			return;
 		}
 		
-		// Head shots cost only 5 power, so twenty are needed, with no sound, bar or kill count.
+		// Head shots cost only 5 power, so twenty are needed, with no sound or bar.
 		power = power - 5;
 		
 		if (power <= 0)
@@ -95,6 +95,10 @@ public class UITank : MonoBehaviour
 			power = 0;
 			
 			isdied = true;
+			
+			ref_tank.My_NMA.Stop (true);
+			
+			Singleton<GameController>.Instance.gameSceneController.IncrementEnemiesCount ();
 			
 			Destroy (this.gameObject, 1f);
 		}
@@ -298,7 +302,7 @@ public class UITank : MonoBehaviour
 
 		canAttack = false;
 
-		// The tank resumes its path one second after firing.
+		// The tank resumes its path one second after firing, unless it has died since.
 		this.Invoke ("MoveEnemy", 1f);
 	}
 	

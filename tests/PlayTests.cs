@@ -60,7 +60,10 @@ public class PlayTests : GameTest
 		Assert.Equal("4", Text("Time"));
 		Wait(1);
 		Assert.Equal(3, Count("Enemy"));  // the second wave's two and the last body
-		Wait(8);
+		// The second wave's move call, 1.4 s after it spawned, leaves that body down.
+		Wait(0.5f);
+		Assert.NotNull(System.Array.Find(GameObject.FindGameObjectsWithTag("Enemy"), e => e.GetComponent<Animation>().IsPlaying("die")));
+		Wait(7.5f);
 		Call("Crosshair", "ShootReleased");
 		Assert.Equal("4", Text("Kills"));
 		Wait(2);
@@ -114,18 +117,20 @@ public class PlayTests : GameTest
 		Wait(2.5f);
 		Assert.Equal(0, trooper.transform.position.y, 1);
 		Assert.Null(GameObject.Find("Parachute"));
+		Wait(2.5f);  // then it walked in front of the soldier and stopped within 100 of the player
+		Assert.InRange(trooper.transform.position.z, 99.5f, 100);
 		Call("GameScene", "StartGame");
 		Call("Crosshair", "Shoot");
 		Call("Crosshair", "ShootReleased");
-		Assert.Same(soldier.transform, Find("EnemyHealth").transform.parent);
+		Assert.Same(trooper.transform, Find("EnemyHealth").transform.parent);
 		Assert.Equal(0.7f, Get<UISlider>("EnemyHealth").sliderValue, 3);
-		// Three more shots kill the soldier; the rest hit its body, which does not count again.
+		// Three more shots kill the paratrooper; the rest hit its body, which does not count again.
 		Hold("Shoot", "ShootReleased", 2);
 		Assert.Equal("1", Text("Kills"));
-		Assert.True(soldier.GetComponent<Animation>().IsPlaying("die"));
+		Assert.True(trooper.GetComponent<Animation>().IsPlaying("die"));
 		Wait(1.5f);
-		Assert.Null(GameObject.Find("Soldier(Clone)"));
-		// With the body gone the paratrooper is on the ray.
+		Assert.Null(GameObject.Find("Paratrooper(Clone)"));
+		// With the body gone the soldier is on the ray.
 		Hold("Shoot", "ShootReleased", 0.5f);
 		Assert.Equal("2", Text("Kills"));
 		Wait(1.5f);
@@ -365,10 +370,10 @@ public class PlayTests : GameTest
 		PlayerPrefs.SetInt("Gun1bullets", 0);
 		PlayerPrefs.SetInt("totalPoints", 20);  // the price of one pack of gun 1's bullets
 		EnterStage(1, 1);
-		// Bought on entering the stage; the warning stays up until the next shot.
+		// Bought on entering the stage, so no warning.
 		Assert.Equal("60", Text("Bullets"));
 		Assert.Equal(0, PlayerPrefs.GetInt("totalPoints"));
-		Assert.NotNull(Find("Warning"));
+		Assert.Null(GameObject.Find("Warning"));
 		Call("GameScene", "StartGame");
 		Call("Crosshair", "Shoot");
 		Call("Crosshair", "ShootReleased");
@@ -457,6 +462,23 @@ public class PlayTests : GameTest
 		Wait(1.5f);
 		Assert.True(body.GetComponent<Animation>().IsPlaying("die"));
 		Assert.Equal(fell, body.transform.position);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void AVehicleKilledRightAfterItsAttackStaysWhereItDied() {
+		PlayerPrefs.SetString("unlockedMissions", "2_3");
+		EnterStage(2, 3);
+		Call("GameScene", "StartGame");
+		Call("HUD", "SprayTapped");
+		// The last wave's Humvee fires 30.6 s later here, on its way in.
+		Wait(30.7f);
+		Assert.Equal("50", Text("Health"));
+		Hold("Shoot", "ShootReleased", 0.5f);
+		Assert.Equal("3", Text("Kills"));
+		Vector3 died = Find("Humvee(Clone)").transform.position;
+		Wait(1.5f);
+		Assert.Equal(died, Find("Humvee(Clone)").transform.position);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -246,24 +246,26 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void StoreChecksThePointsNeededNotThePrice() {
+	public void StoreTakesEachPriceFromTheSavedTotal() {
 		PlayerPrefs.SetInt("totalPoints", 400);
 		OpenFromMissions("StorePressed", "Store");
 		Call("Store", "HealthBuy");
 		Wait(1.1f);
 		Assert.Equal("100", Text("Points"));
-		Call("Store", "HealthBuy");  // 100 is enough though 300 are taken
-		Wait(1.1f);
-		Assert.Equal("-200", Text("Points"));
-		Assert.Equal(-200, PlayerPrefs.GetInt("totalPoints"));
-		Assert.Equal(3, PlayerPrefs.GetInt("totalHealth"));
-		Call("Store", "HealthBuy");
+		Call("Store", "HealthBuy");  // under the 300 a pack costs
 		Assert.Equal("not enough Points!!", Text("NotEnoughText(Clone)"));
-		Assert.Equal(3, PlayerPrefs.GetInt("totalHealth"));
+		Assert.Equal(100, PlayerPrefs.GetInt("totalPoints"));
+		Assert.Equal(2, PlayerPrefs.GetInt("totalHealth"));
 		for(int i = 0; i < 16; i++)
 			Call("Store", "HiddenPressed");
+		// A second pack bought while the label still counts down is paid from the saved total too.
 		Call("Store", "HealthBuy");
-		Wait(1.1f);
+		Engine.Frame();
+		Call("Store", "HealthBuy");
+		Wait(2.1f);
+		Assert.Equal("500", Text("Points"));
+		Assert.Equal(500, PlayerPrefs.GetInt("totalPoints"));
+		Assert.Equal(4, PlayerPrefs.GetInt("totalHealth"));
 		Call("Store", "SprayBuy");  // 500 is enough, 200 are taken
 		Wait(1.1f);
 		Assert.Equal("300", Text("Points"));
