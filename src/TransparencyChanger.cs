@@ -21,10 +21,11 @@ public class TransparencyChanger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	 // The step is per frame, so the fade is faster at higher frame rates; it stops at 1.
-	 a = Mathf.Min(a + 0.03f, 1);
-	 if (a > 1)
+	 // The step is per frame, so the fade is faster at higher frame rates; it stops at 1, after
+	 // which the colour is no longer written.
+	 if (a >= 1)
 		 return;
+	 a = Mathf.Min(a + 0.03f, 1);
 	 mat.color = new Color(r,g,b ,a);
 	}
 }
