@@ -16,11 +16,11 @@ public class AimController : MonoBehaviour {
 	private TweenColor color;
 	private TweenScale scale;
 	private UI2DSprite aimSprite;
-	private GameSceneController gameController;
+	private GameSceneController gameSceneController;
 	private bool shootPressed;
 	private bool bazookaShotPressed;
 	public float timeDelayedToFireNextBazooka;
-	private float tempToCalculateDelay;
+	private float bazookaCooldownTimer;
     private bool isRocketShoot = false;
 	public GameObject cam_BazookaView;
 	public GameObject cam_GunView;
@@ -33,7 +33,7 @@ public class AimController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		gameController=Singleton<GameController>.Instance.gameSceneController;
+		gameSceneController=Singleton<GameController>.Instance.gameSceneController;
 		color=gameObject.GetComponent<TweenColor>();
 		aimSprite=gameObject.GetComponent<UI2DSprite>();
 		scale=gameObject.GetComponent<TweenScale>();
@@ -58,29 +58,29 @@ public class AimController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(gameController.isGameStarted) {
+		if(gameSceneController.isGameStarted) {
 			if(autoShoot){
 				AutoShoot();
 			} else {
 				// Rocket cooldown: the timer counts up to timeDelayedToFireNextBazooka, then
 				// resets and rearms one shot. With a delay of 2 at 60 fps, that is about 120
 				// frames. The flag starts true, so the first rocket also waits one full delay.
-				if(tempToCalculateDelay<timeDelayedToFireNextBazooka){
-					tempToCalculateDelay=tempToCalculateDelay+Time.deltaTime;
-				}else if(tempToCalculateDelay>=timeDelayedToFireNextBazooka){
-					tempToCalculateDelay=0;
+				if(bazookaCooldownTimer<timeDelayedToFireNextBazooka){
+					bazookaCooldownTimer=bazookaCooldownTimer+Time.deltaTime;
+				}else if(bazookaCooldownTimer>=timeDelayedToFireNextBazooka){
+					bazookaCooldownTimer=0;
 					bazookaShot_Called = false;
 				}
 				ChangeColorOnAim();
 				
 				// The gun fires every frame while its button is held.
 				if(shootPressed){
-					gameController.Player.GetComponent<MyFpsController>().Shoot();
+					gameSceneController.Player.GetComponent<MyFpsController>().Shoot();
 				}
 				// Only one rocket per cooldown period, however long the button is held.
 				if(bazookaShotPressed && !bazookaShot_Called) {
 					bazookaShot_Called = true;
-					gameController.Player.GetComponent<MyFpsController>().ButtonPressed_BazookaGun_Fired();
+					gameSceneController.Player.GetComponent<MyFpsController>().ButtonPressed_BazookaGun_Fired();
 				}
 			}	
 		}
@@ -89,9 +89,9 @@ public class AimController : MonoBehaviour {
 	public void AutoShoot() {		
 		// The crosshair's screen point comes from the UI camera and is cast through Camera.main,
 		// so both must map the same screen.
-		Vector3 posIninfoScreenPos=cam.WorldToScreenPoint(this.transform.position);
+		Vector3 crosshairScreenPos=cam.WorldToScreenPoint(this.transform.position);
 		RaycastHit hit;
-		var ray = Camera.main.ScreenPointToRay(posIninfoScreenPos);
+		var ray = Camera.main.ScreenPointToRay(crosshairScreenPos);
 		//Raycast towards object 
 		if (Physics.Raycast(ray,out hit)){
 			if (hit.collider && hit.collider.gameObject.tag=="Enemy"){
@@ -113,7 +113,7 @@ public class AimController : MonoBehaviour {
 					hitTime=0;
 					int damage  = Singleton<WeaponManager>.Instance.GetCurrentWeaponDamage();
 					hit.collider.gameObject.SendMessage("bulletHit", damage, SendMessageOptions.DontRequireReceiver);
-					gameController.Player.GetComponent<MyFpsController>().Shoot();
+					gameSceneController.Player.GetComponent<MyFpsController>().Shoot();
 					// The shot pulse tweens run for 0.2 s, which is 0.3 minus 0.1.
 					resetDurations(.3f);
 				}
@@ -132,7 +132,7 @@ public class AimController : MonoBehaviour {
 					hitTime=0;
 					int damage  = Singleton<WeaponManager>.Instance.GetCurrentWeaponDamage();
 					hit.collider.gameObject.SendMessage("bulletHit", damage, SendMessageOptions.DontRequireReceiver);
-					gameController.Player.GetComponent<MyFpsController>().Shoot();
+					gameSceneController.Player.GetComponent<MyFpsController>().Shoot();
 					resetDurations(.3f);
 				}
 			}else if (hit.collider && hit.collider.gameObject.tag=="Head"){
@@ -181,9 +181,9 @@ public class AimController : MonoBehaviour {
 		resetDurations(.15f);
 		scale.ResetToBeginning();
 		scale.Play(true);
-		Vector3 posIninfoScreenPos=cam.WorldToScreenPoint(this.transform.position);
+		Vector3 crosshairScreenPos=cam.WorldToScreenPoint(this.transform.position);
 		RaycastHit hit;
-		var ray = Camera.main.ScreenPointToRay(posIninfoScreenPos);
+		var ray = Camera.main.ScreenPointToRay(crosshairScreenPos);
 		//Raycast towards object 
 		if (Physics.Raycast(ray,out hit)){
 
@@ -220,7 +220,7 @@ public class AimController : MonoBehaviour {
 	
 	/// <summary>
 	/// One rocket shot along the crosshair ray. Part and vehicle tags receive 50, head tags a bare
-	/// headShot, and each hit schedules Abcd instead of spawning blood.
+	/// headShot, and each hit schedules resetRocketShoot instead of spawning blood.
 	/// </summary>
 	public void ShootFromBazoooka(){
 		Debug.Log("Dana");
@@ -229,9 +229,9 @@ public class AimController : MonoBehaviour {
 		resetDurations(.15f);
 		scale.ResetToBeginning();
 		scale.Play(true);
-		Vector3 posIninfoScreenPos=cam.WorldToScreenPoint(this.transform.position);
+		Vector3 crosshairScreenPos=cam.WorldToScreenPoint(this.transform.position);
 		RaycastHit hit;
-		var ray = Camera.main.ScreenPointToRay(posIninfoScreenPos);
+		var ray = Camera.main.ScreenPointToRay(crosshairScreenPos);
 		//Raycast towards object 
 		if (Physics.Raycast(ray,out hit)){
 
@@ -328,12 +328,12 @@ public class AimController : MonoBehaviour {
 		}
 	}
 	public void InstantiateBazookaRocket(RaycastHit hit){
-		// Rockets within 4 s queue extra calls, and the first Abcd to run cancels the rest.
-		Invoke("Abcd", 4.0f);
+		// Rockets within 4 s queue extra calls, and the first one to run cancels the rest.
+		Invoke("resetRocketShoot", 4.0f);
 		
 	}
-	void Abcd(){
-		CancelInvoke("Abcd");
+	void resetRocketShoot(){
+		CancelInvoke("resetRocketShoot");
         isRocketShoot = false;
 	}
 	
@@ -342,9 +342,9 @@ public class AimController : MonoBehaviour {
 	/// the fire methods.
 	/// </summary>
 	public void ChangeColorOnAim(){
-		Vector3 posIninfoScreenPos=cam.WorldToScreenPoint(this.transform.position);
+		Vector3 crosshairScreenPos=cam.WorldToScreenPoint(this.transform.position);
 		RaycastHit hit;
-		var ray = Camera.main.ScreenPointToRay(posIninfoScreenPos);
+		var ray = Camera.main.ScreenPointToRay(crosshairScreenPos);
 		//Raycast towards object 
 		if (Physics.Raycast(ray,out hit)){
 			

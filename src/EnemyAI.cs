@@ -21,7 +21,7 @@ public class EnemyAI : MonoBehaviour {
     private UIEnemy enemy_ref;
 	private GameSceneController ref_GameSceneController;
 	private int stageNumber;
-	private int a;
+	private int randomPathIndex;
 	
 	void Awake() {
 		ref_GameSceneController = GetComponent<GameSceneController>();
@@ -42,7 +42,7 @@ public class EnemyAI : MonoBehaviour {
 		if(ref_GameSceneController==null){
 			ref_GameSceneController = GetComponent<GameSceneController>();			
 		}
-		a=Random.Range(0,4);
+		randomPathIndex=Random.Range(0,4);
 		// Stage numbers outside 1 to 10 leave the agent without a destination.
 		if(stageNumber==1|| stageNumber==3 || stageNumber==5 || stageNumber==7 || stageNumber==9){
 			My_NMA.SetDestination(Player.transform.position);

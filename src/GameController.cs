@@ -23,8 +23,8 @@ public class GameController : Singleton<GameController>{
 			unlockedMissions = 1;
 			unlockedStages = 1;
 		}else{
-			string x = PlayerPrefs.GetString("unlockedMissions", "1_1");
-			string[] words = x.Split('_');
+			string progress = PlayerPrefs.GetString("unlockedMissions", "1_1");
+			string[] words = progress.Split('_');
 			// Convert.ToInt16 throws on a malformed saved string, and words[1] throws if the
 			// string has no '_'.
 			unlockedMissions = System.Convert.ToInt16(words[0]);
@@ -38,8 +38,8 @@ public class GameController : Singleton<GameController>{
 	/// </summary>
 	public int getUnlockedMissions(){
 
-		string x = PlayerPrefs.GetString("unlockedMissions", "1_1");
-		string[] words = x.Split('_');
+		string progress = PlayerPrefs.GetString("unlockedMissions", "1_1");
+		string[] words = progress.Split('_');
 		unlockedMissions = System.Convert.ToInt16(words[0]);
 
 		return unlockedMissions;
@@ -47,8 +47,8 @@ public class GameController : Singleton<GameController>{
 	
 	public int getUnlockedStages(){
 
-		string x = PlayerPrefs.GetString("unlockedMissions", "1_1");
-		string[] words = x.Split('_');
+		string progress = PlayerPrefs.GetString("unlockedMissions", "1_1");
+		string[] words = progress.Split('_');
 		unlockedStages = System.Convert.ToInt16(words[1]);
 
 		return unlockedStages;

@@ -65,9 +65,9 @@ public class MissionCompleteUIController : CommonUIController {
 		// Stage numbers are 1-based. Past the last stage of the mission, this returns to mission
 		// selection instead.
 		if(id == 0) {
-			int num = Singleton<GameController>.Instance.selectedStage + 1;
-			if(num <= Singleton<MissionReader>.Instance.currentMission.stages.Count)
-				Singleton<MissionReader>.Instance.setCurrentStage (num);
+			int nextStage = Singleton<GameController>.Instance.selectedStage + 1;
+			if(nextStage <= Singleton<MissionReader>.Instance.currentMission.stages.Count)
+				Singleton<MissionReader>.Instance.setCurrentStage (nextStage);
 			else {
 				// Time.timeScale is global and survives a scene load, so it is reset to 1 before
 				// leaving.

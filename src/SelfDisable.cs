@@ -8,11 +8,11 @@ public class SelfDisable : MonoBehaviour {
 	/// </summary>
 	void OnEnable() {
 		transform.LookAt (GameObject.FindGameObjectWithTag ("Player").transform.position);
-		Invoke ("Abc",timeDelayForDisable);
+		Invoke ("disable",timeDelayForDisable);
 	
 	}
 
-	void Abc() {
+	void disable() {
 		gameObject.SetActive (false);
 	}
 }

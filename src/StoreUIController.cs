@@ -99,10 +99,10 @@ public class StoreUIController : MonoBehaviour {
 				audio.PlayOneShot(btnClip);
 			}
 			totalPointsValue = PlayerPrefs.GetInt("totalPoints",500) - 200;
-			int health = PlayerPrefs.GetInt("totalSprays",0);
-			health = health + 1;
-			totalSprays.text = health+string.Empty;
-			PlayerPrefs.SetInt("totalSprays",health);
+			int sprays = PlayerPrefs.GetInt("totalSprays",0);
+			sprays = sprays + 1;
+			totalSprays.text = sprays+string.Empty;
+			PlayerPrefs.SetInt("totalSprays",sprays);
 			PlayerPrefs.SetInt("totalPoints",totalPointsValue);
 			totalPointsTimer = true;
 		}

@@ -31,7 +31,7 @@ public class UIEnemy : MonoBehaviour {
 	
 	private float speed_of_enemy = 12.0f;
 	
-	float temp;
+	float attackTimer;
 	
 	private EnemyTypeEventHandler ref_EnemyTypeEventhandler;
 	private float bulletHitFactor = 1.0f;
@@ -307,10 +307,10 @@ public void sprayDetected()
 		canAttack = Singleton<GameController>.Instance.gameSceneController.shootPlayer(ref_EnemyTypeEventhandler.damage_to_player);
 		
 		// Random volume keeps repeated attack sounds from matching.
-		float r1 = Random.Range(0.2f,0.7f);
+		float randomVolumeEffect = Random.Range(0.2f,0.7f);
 			if(Constants.isSoundOn())
 			{
-		          audio.PlayOneShot(attackClip,r1);
+		          audio.PlayOneShot(attackClip,randomVolumeEffect);
 			}
 		canAttack=false;
 		// After a second the enemy resumes walking or idles if it reached its point, unless it has
@@ -329,11 +329,11 @@ public void sprayDetected()
 		
 		if(!isdied)
 		{
-		 temp += Time.deltaTime;
+		 attackTimer += Time.deltaTime;
 
-		 if(temp >= timeDelayForAttackOnPlayer)
+		 if(attackTimer >= timeDelayForAttackOnPlayer)
 		 {
-			 temp = 0.0f;
+			 attackTimer = 0.0f;
 			 canAttack = true;
 			 AttackOnPlayer();
 			 // Later delays are 5 to 14 seconds, or 4 to 7 once at the attack point.

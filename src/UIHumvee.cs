@@ -24,7 +24,7 @@ public class UIHumvee : MonoBehaviour
 	
 	// for random attacks
 	private int timeDelayForAttackOnPlayer = 0;   // time after which enemy will cast an attack
-	private float temp = 0f;
+	private float attackTimer = 0f;
 	
 	private int power = 100;
 	private int damage_to_player = 50;
@@ -343,16 +343,16 @@ public class UIHumvee : MonoBehaviour
 		if (!isdied)
 		{
 			// The timer only runs while alive, so a dead enemy never starts a new attack.
-			temp += Time.deltaTime;	
+			attackTimer += Time.deltaTime;	
 			
 			// The player may be looked up again if the reference from Awake has gone.
 			if(playerTrans == null)
 			playerTrans = GameObject.FindGameObjectWithTag("Player").transform;
 			
 			transform.LookAt(playerTrans);
-			if (temp >= timeDelayForAttackOnPlayer)
+			if (attackTimer >= timeDelayForAttackOnPlayer)
 			{
-				temp = 0f;
+				attackTimer = 0f;
 				canAttack = true;
 
 

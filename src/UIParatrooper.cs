@@ -38,7 +38,7 @@ public class UIParatrooper : MonoBehaviour
 
 	// for random attacks
 	private int timeDelayForAttackOnPlayer = 0;  // time after which enemy will cast an attack
-	private float temp = 0f;
+	private float attackTimer = 0f;
 	
 	private EnemyTypeEventHandler ref_EnemyTypeEventhandler;
 
@@ -490,13 +490,13 @@ public class UIParatrooper : MonoBehaviour
 			
 			
 			
-			temp += Time.deltaTime;
+			attackTimer += Time.deltaTime;
 			
 			// timeDelayForAttackOnPlayer starts at 0, so the first attack is tried on the first
 			// living frame; later gaps are 5 to 14 seconds.
-			if (temp >= timeDelayForAttackOnPlayer)
+			if (attackTimer >= timeDelayForAttackOnPlayer)
 			{
-				temp = 0f;
+				attackTimer = 0f;
 				
 				canAttack = true;
 

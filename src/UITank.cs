@@ -23,7 +23,7 @@ public class UITank : MonoBehaviour
 	
 	// for random attacks
 	private int timeDelayForAttackOnPlayer = 0;   // time after which enemy will cast an attack
-	private float temp = 0f;
+	private float attackTimer = 0f;
 	
 	private int power = 100;
 	private int damage_to_player = 50;
@@ -310,11 +310,11 @@ public class UITank : MonoBehaviour
 	/// <summary>
 	/// Set by TankGrounded but not read in the code shown.
 	/// </summary>
-	bool humvee_IsGrounded = false;
+	bool tank_IsGrounded = false;
 	
 	public void TankGrounded ()
 	{
-		humvee_IsGrounded = true;
+		tank_IsGrounded = true;
 		
 		MoveEnemy ();
 	}
@@ -325,15 +325,15 @@ public class UITank : MonoBehaviour
 	{
 		if (!isdied)
 		{
-			temp += Time.deltaTime;	
+			attackTimer += Time.deltaTime;	
 
 			if(playerTrans == null)
 				playerTrans = GameObject.FindGameObjectWithTag("Player").transform;
 
 			transform.LookAt(playerTrans);
-			if (temp >= timeDelayForAttackOnPlayer)
+			if (attackTimer >= timeDelayForAttackOnPlayer)
 			{
-				temp = 0f;
+				attackTimer = 0f;
 				canAttack = true;
 
 

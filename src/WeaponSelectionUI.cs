@@ -138,13 +138,13 @@ public class WeaponSelectionUI : MonoBehaviour
 		}
 		else
 		{
-			GameObject missedShotObj = Instantiate(Resources.Load("NotEnoughText")) as GameObject;
+			GameObject text = Instantiate(Resources.Load("NotEnoughText")) as GameObject;
 			// After reparenting, the local position and scale are reset so the message appears
 			// centred at its prefab size.
-			missedShotObj.transform.parent = transform;
-			missedShotObj.transform.localPosition = new Vector3(0, 0, 0);
-			missedShotObj.transform.localScale = new Vector3(1, 1, 1);
-			missedShotObj.SendMessage("SetText", "not sufficient Points!!", SendMessageOptions.DontRequireReceiver);
+			text.transform.parent = transform;
+			text.transform.localPosition = new Vector3(0, 0, 0);
+			text.transform.localScale = new Vector3(1, 1, 1);
+			text.SendMessage("SetText", "not sufficient Points!!", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -295,11 +295,11 @@ public class WeaponSelectionUI : MonoBehaviour
 		}
 		else 
 		{
-			GameObject missedShotObj = Instantiate(Resources.Load("NotEnoughText")) as GameObject;
-			missedShotObj.transform.parent = transform;
-			missedShotObj.transform.localPosition = new Vector3(0, 0, 0);
-			missedShotObj.transform.localScale = new Vector3(1, 1, 1);
-			missedShotObj.SendMessage("SetText", "not Enough Points!!", SendMessageOptions.DontRequireReceiver);
+			GameObject text = Instantiate(Resources.Load("NotEnoughText")) as GameObject;
+			text.transform.parent = transform;
+			text.transform.localPosition = new Vector3(0, 0, 0);
+			text.transform.localScale = new Vector3(1, 1, 1);
+			text.SendMessage("SetText", "not Enough Points!!", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
