@@ -39,7 +39,7 @@ public class AimController : MonoBehaviour {
 		scale=gameObject.GetComponent<TweenScale>();
 		// Any stored nonzero value turns auto shooting on, and the missing key means buttons. This
 		// replaces the field's initial true before the first Update.
-		autoShoot = PlayerPrefs.GetInt("autoShoot", 0) == 0 ? false : true;
+		autoShoot = PlayerPrefs.GetInt("autoShoot", 0) != 0;
 		if(!autoShoot){
 			// In button mode the scale tween pulses the crosshair down to 0.7 on each shot.
 			scale.from = new Vector3(1, 1, 1);

@@ -35,7 +35,7 @@ public class Enemy  {
 		}
 		
 		if(enemy.ContainsProperty("speed")) {
-			speed = (float)enemy.GetFloatValueForKey("speed", 30);
+			speed = enemy.GetFloatValueForKey("speed", 30);
 			Debug.Log(":: Float value speed " + speed);
 		}
 		

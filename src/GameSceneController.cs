@@ -255,7 +255,7 @@ public class GameSceneController : MonoBehaviour {
 			// The interval shrinks by timeDecreasingFactor after each full cycle of waves, but
 			// never below 10 s. For example, 20 with a factor of 4 gives 16, then 12, then stays
 			// at 12.
-			timeForWaveGeneration = (((timeForWaveGeneration - timeDecreasingFactor)) >= 10f) ? (timeForWaveGeneration - timeDecreasingFactor) : timeForWaveGeneration;
+			timeForWaveGeneration = (timeForWaveGeneration - timeDecreasingFactor >= 10f) ? (timeForWaveGeneration - timeDecreasingFactor) : timeForWaveGeneration;
 			
 		}
 	}

@@ -64,11 +64,9 @@ public class GoogleMobileAdsImplement : MonoBehaviour
 	}
 
 	private void RequestBanner(){
-        string ua;
 	}
 
 	private void RequestInterstitial(){
-        string ua;
 	}
 
 	private AdRequest createAdRequest()

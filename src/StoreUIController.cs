@@ -33,7 +33,7 @@ public class StoreUIController : MonoBehaviour {
 		// Points drained per second by the countdown; a 300-point drop takes about one second.
 		factor = 300;
 
-		int v = Singleton<GameController>.Instance.getUnlockedMissions();
+		Singleton<GameController>.Instance.getUnlockedMissions();
 
 
 		Invoke("faderOut",0.3f);

@@ -42,11 +42,11 @@ public class UIHumvee : MonoBehaviour
 
 	void Awake ()
 	{
-		ref_EnemyTypeEventhandler = base.gameObject.GetComponent<EnemyTypeEventHandler> ();
+		ref_EnemyTypeEventhandler = gameObject.GetComponent<EnemyTypeEventHandler> ();
 		
 		gameSceneController = Singleton<GameController>.Instance.gameSceneController;
 		
-		ref_humvee = base.gameObject.GetComponent<HumverAI> ();
+		ref_humvee = gameObject.GetComponent<HumverAI> ();
 		// Seconds between random attacks, a whole number from 20 to 29 since the int overload of
 		// Random.Range excludes the upper bound.
 		timeDelayForAttackOnPlayer = Random.Range (20, 30);

@@ -62,12 +62,12 @@ public class UIParatrooper : MonoBehaviour
 
 	void Awake ()
 	{
-		ref_EnemyTypeEventhandler = base.gameObject.GetComponent<EnemyTypeEventHandler> ();
+		ref_EnemyTypeEventhandler = gameObject.GetComponent<EnemyTypeEventHandler> ();
 		
 		gameSceneController = Singleton<GameController>.Instance.gameSceneController;
 
-		ref_ParatrooperAI = base.gameObject.GetComponent<ParatrooperAI> ();
-		ref_AnimationManager_Enemies = base.gameObject.GetComponent<AnimationManager_Enemies> ();
+		ref_ParatrooperAI = gameObject.GetComponent<ParatrooperAI> ();
+		ref_AnimationManager_Enemies = gameObject.GetComponent<AnimationManager_Enemies> ();
 		
 		playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
 		setSpeed ();

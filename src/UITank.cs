@@ -41,11 +41,11 @@ public class UITank : MonoBehaviour
 
 	void Awake ()
 	{
-		ref_EnemyTypeEventhandler = base.gameObject.GetComponent<EnemyTypeEventHandler> ();
+		ref_EnemyTypeEventhandler = gameObject.GetComponent<EnemyTypeEventHandler> ();
 		
 		gameSceneController = Singleton<GameController>.Instance.gameSceneController;
 		
-		ref_tank = base.gameObject.GetComponent<TankAI> ();
+		ref_tank = gameObject.GetComponent<TankAI> ();
 		// Int range excludes 50, so values run from 30 to 49 seconds.
 		timeDelayForAttackOnPlayer = Random.Range (30, 50);
 		// Must follow fetching ref_tank, since it writes that agent's speed.

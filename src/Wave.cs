@@ -54,8 +54,7 @@ public class Wave  {
 			// cast to ELMap.
 			IList ListObj = wave.GetProperty("enemies") as IList;
 				foreach (ELMap enemymap in ListObj) {
-				Enemy obj = new Enemy(enemymap);
-				enemies.Add(obj);
+				enemies.Add(new Enemy(enemymap));
 			}
 		}
 	}
