@@ -17,7 +17,7 @@ public class CombineMeshScript : MonoBehaviour {
 			combine[i].mesh = meshFilters[i].sharedMesh;
 			// Vertices are baked with each part's world matrix.
 			combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
-			// This also deactivates this object, which line 359 turns back on.
+			// This also deactivates this object, which is turned back on below.
 			meshFilters[i].gameObject.active = false;
 		}
 		

@@ -503,7 +503,7 @@ public class UIParatrooper : MonoBehaviour
 				{
 					AttackOnPlayer ();
 					timeDelayForAttackOnPlayer = UnityEngine.Random.Range (5, 15);
-					// Reset each cycle though nothing shown reads it.
+					// Reset each cycle though nothing reads it.
 					isIdlePlayedOnce = false;
 				}
 				

@@ -308,7 +308,7 @@ public class UITank : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Set by TankGrounded but not read in the code shown.
+	/// Set by TankGrounded but never read.
 	/// </summary>
 	bool tank_IsGrounded = false;
 	
